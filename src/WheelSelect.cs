@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class WheelSelect : MonoBehaviour
+{
+    public GameObject SelectedObject;
+    public int SelectedValue;
+
+    public string SelectedText = "0";
+    GameManager gm;
+    private void Start()
+    {
+        gm = Camera.main.GetComponent<GameManager>();
+        SelectedText = "0";
+    }
+    void OnTriggerEnter(Collider other)
+    {
+        // Sectors touched outside a round are ignored.
+        if(gm.status == GameStatus.InRound)
+        {
+            SelectedObject = other.gameObject;
+            if (SelectedObject.name.ToLower().Contains("Points".ToLower()))
+            {
+
+                // Points sectors are named like "Points_500", which gives 500.
+                SelectedValue = int.Parse(SelectedObject.name.Split('_')[1]);
+                SelectedText = SelectedObject.name.Split('_')[1];
+
+            }
+            else if (SelectedObject.name.ToLower().Contains("Fail".ToLower()))
+            {
+                // -1 marks bankruptcy and 0 marks a pass.
+                SelectedValue = -1;
+                SelectedText = "İFLAS";
+            }
+            else if (SelectedObject.name.ToLower().Contains("Pass".ToLower()))
+            {
+
+                SelectedValue = 0;
+                SelectedText = "PAS";
+            }
+        }
+    }
+}
