@@ -15,7 +15,7 @@ public class WheelSelect : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Sectors touched outside a round are ignored.
-        if(gm.status == GameStatus.InRound)
+        if(gm.status == Enums.gameStage.spin)
         {
             SelectedObject = other.gameObject;
             if (SelectedObject.name.ToLower().Contains("Points".ToLower()))
