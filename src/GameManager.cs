@@ -27,8 +27,8 @@ public class GameManager : MonoBehaviour
     public List<int> OpenIndices = new List<int>();
     public List<int> ScrOpenIndices = new List<int>();
     /// <summary>
-    /// Lowercase Turkish vowels; letters are lowered with char.ToLower before the lookup, so the
-    /// list must stay lowercase.
+    /// Lowercase Turkish vowels; letters are lowered with Turkish rules (tr-TR, as Question
+    /// upper-cases them) before the lookup, so the list must stay lowercase.
     /// </summary>
     public List<char> VowelLetters = new List<char> { 'a', 'e', 'ı', 'i', 'o', 'ö', 'u', 'ü' };
     public List<string> pressedLetter = new List<string>();
@@ -401,7 +401,7 @@ public class GameManager : MonoBehaviour
                 // pressedLetter stops the same letter being scored twice in a round.
                 if (!pressedLetter.Contains(letter.ToString()))
                 {
-                    if (VowelLetters.Contains(char.ToLower(letter)))
+                    if (VowelLetters.Contains(char.ToLower(letter, new System.Globalization.CultureInfo("tr-TR", false))))
                     {
                         // Vowels cost 300 and earn curPoints per hit on top; with too few points
                         // nothing is taken.

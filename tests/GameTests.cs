@@ -162,6 +162,19 @@ public class GameTests
     }
 
     [Fact]
+    public void DottedCapitalIIsAVowel()
+    {
+        Play(Tower, "Points_500");
+        Spin();
+        gm.TotalPoints = 300;
+        var screen = Run("click İ", "wait 1");
+        Assert.Contains("Board: ___ _____İ", screen);
+        Assert.Contains("PointsText: 500", screen);
+        Assert.True(gm.silenceObject.activeSelf);
+        Assert.False(gm.WheelSpinButtonGameObject.activeSelf);
+    }
+
+    [Fact]
     public void GuessTypesDeletesGoesBackCostsAndWins()
     {
         Play(Tower, "Points_500");
