@@ -6,8 +6,8 @@ public class ShopManager : MonoBehaviour
 
     int myPrice;
     string myID;
-    // Start is called before the first frame update
-    void Start()
+    // Awake runs before the first OnEnable, so myID is known when an owned item is shown
+    void Awake()
     {
         GetComponent<Button>().onClick.AddListener(()=> onClick());
         myImage = GetComponentInChildren<Image>();

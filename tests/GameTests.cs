@@ -60,6 +60,8 @@ public class GameTests
         Run("wait 1", "click Play", "wait 3");
     }
 
+    static Image ItemImage(string item) => Object.FindObjectsOfType<ShopManager>().Single(s => s.name == item).GetComponentInChildren<Image>();
+
     [Fact]
     public void StartFadesTheCurtainCyclesTheLightsAndShowsTheMenu()
     {
@@ -242,6 +244,29 @@ public class GameTests
         Assert.Contains("LogText: Giris Yap", Run("click LogInOut"));
         Assert.Contains("LogText: Cikis Yap", Run("click LogInOut", "click Leaderboard"));
         Assert.Contains("Leaderboard " + Board + ": " + highest, console.ToString());
+    }
+
+    [Fact]
+    public void ShopBuysWhatTheChestCoversAndShowsOwnedItems()
+    {
+        PlayerPrefs.SetInt("chest", 0);
+        PlayerPrefs.SetInt("hat", 0);
+        Play(Tower, "Points_500");
+        Spin();
+        gm.TotalPoints = 1000;
+        Run("click GuessButton");
+        Type(Tower);
+        Run("click GuessButton", "click Retry", "wait 1");
+        Assert.Contains("Chest: 1000", Run("click Shop"));
+        Assert.Contains("Chest: 1000", Run("click 5000-car"));
+        Assert.Equal(0.5f, ItemImage("5000-car").color.a);
+        Assert.Contains("Chest: 850", Run("click 150-hat"));
+        Assert.Equal(1, ItemImage("150-hat").color.a);
+        Assert.Contains("Chest: 850", Run("click 150-hat"));
+        Camera.main.GetComponent<MainMenu>().Retry();
+        Run("wait 1", "click Shop");
+        Assert.Equal(1, ItemImage("150-hat").color.a);
+        Assert.Equal(0.5f, ItemImage("5000-car").color.a);
     }
 
     [Fact]
