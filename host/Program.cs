@@ -114,8 +114,8 @@ public static class Host
     }
 
     /// <summary>
-    /// The active texts (those of one name on one line), the board row by row, the other 3D texts, the buttons that can be
-    /// clicked and the sounds playing.
+    /// The active texts (those of one name on one line), the board row by row, the other 3D
+    /// texts, the buttons that can be clicked and the sounds playing.
     /// </summary>
     public static string Screen()
     {

@@ -105,7 +105,7 @@ namespace UnityEngine
             // A TextMesh brings the Renderer that draws it.
             if (component is TextMesh && GetComponent<Renderer>() == null)
                 AddComponent<Renderer>();
-            if (activeInHierarchy && inScene && !PlayerLoop.loading)
+            if (PlayerLoop.Running(this))
                 PlayerLoop.Wake(component);
             return component;
         }
@@ -191,7 +191,7 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return PlayerLoop.StartCoroutine(this, routine);
+            return PlayerLoop.StartCoroutine(routine);
         }
 
         /// <summary>

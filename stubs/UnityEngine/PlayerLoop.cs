@@ -35,7 +35,7 @@ namespace UnityEngine
             {
                 component.started = true;
                 if (Send(component, "Start") is IEnumerator routine)
-                    ((MonoBehaviour)component).StartCoroutine(routine);
+                    StartCoroutine(routine);
             }
             if (Time.timeScale > 0)
             {
@@ -59,7 +59,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Enter(GameObject gameObject)
         {
-            if (loading || !gameObject.inScene || !gameObject.activeInHierarchy)
+            if (!Running(gameObject))
                 return;
             foreach (var component in gameObject.components.ToList())
                 if (gameObject.activeInHierarchy)
@@ -67,6 +67,11 @@ namespace UnityEngine
             foreach (var child in gameObject.transform.children.ToList())
                 Enter(child.gameObject);
         }
+
+        /// <summary>
+        /// Active in the scene that runs, not one being built.
+        /// </summary>
+        internal static bool Running(GameObject gameObject) => !loading && gameObject.inScene && gameObject.activeInHierarchy;
 
         internal static void Wake(Component component)
         {
@@ -99,7 +104,7 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine StartCoroutine(IEnumerator routine)
         {
             var coroutine = new Coroutine { routine = routine };
             routines.Add(coroutine);
