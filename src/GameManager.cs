@@ -125,6 +125,12 @@ public class GameManager : MonoBehaviour
             {
                 pointer--;
             }
+            // Only revealed letters lie before it, so nothing typed is left to delete.
+            if (pointer < 0)
+            {
+                pointer = 0;
+                return;
+            }
             QuestionRegion.allLetters[pointer].SetNative();
             ScreenLetters[pointer] = ' ';
             ScrOpenIndices.Remove(pointer);

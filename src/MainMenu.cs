@@ -48,8 +48,9 @@ public class MainMenu : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            // Pausing is blocked in the menu stage, and the end screen also counts as that stage.
-            if(gm.status != Enums.gameStage.menu)
+            // Pausing is blocked in the menu stage, and the end screen also counts as that stage;
+            // while already paused, the sources kept for Continue stay as they are.
+            if(gm.status != Enums.gameStage.menu && !stopCanvas.activeSelf)
             {
                 playingAudio.Clear();
                 foreach (AudioSource source in Camera.main.GetComponentsInChildren<AudioSource>())

@@ -44,9 +44,9 @@ public class QuestionRegion : MonoBehaviour
             allLetters.AddRange(wordRobj.Letters);
             numberOfWords++;
 
-            // Each word adds its length plus (words on this row - 1), so the gap term grows along
-            // the row. Lengths 4, 4, 4 give 4, then 9, then 15, which moves the third word down.
-            numberOfLetters += (item.Length) + numberOfWords - 1;
+            // Each word adds its length plus one space before it, the row's first word excepted.
+            // Lengths 4, 4, 4 give 4, then 9, then 14, which moves the third word down.
+            numberOfLetters += (item.Length) + (numberOfWords > 1 ? 1 : 0);
             
             // The word that crosses 14 starts a new row, and its own length restarts the count.
             if(numberOfLetters >= 14)

@@ -24,9 +24,8 @@ public class WordBlock : MonoBehaviour
             letterRobj.setLetter(item);
             letterRobj.myWordblock = this;
             Letters.Add(letterRobj);
-            // The cast applies to the scale alone, dropping its fraction. Scale 1 gives 1.88, but
-            // 0.9 gives -0.12.
-            LetterSize = (int)letterRobj.transform.localScale.x * 2 - 0.12f;
+            // Scale 1 gives 1.88 and 0.9 gives 1.68.
+            LetterSize = letterRobj.transform.localScale.x * 2 - 0.12f;
             xPos += LetterSize;
          
         }

@@ -187,6 +187,8 @@ public class GameTests
         Run("click GuessButton");
         Assert.Contains("Board: KIZ KU____", Type("IZU"));
         Assert.Contains("Board: KI_ K_____", Run("click GuessDelete", "click GuessDelete"));
+        Assert.Contains("Board: K__ K_____", Run("click GuessDelete", "click GuessDelete"));
+        Assert.Equal(0, gm.pointer);
         Assert.Contains("Board: K__ K_____", Run("click GuessBack"));
         Run("click GuessButton");
         Type("IZAAAAA");
@@ -207,7 +209,7 @@ public class GameTests
     {
         Assert.DoesNotContain("Continue", Run("wait 1", "esc"));
         Play(Tower);
-        var screen = Run("esc");
+        var screen = Run("esc", "esc");
         Assert.Contains("Buttons: GuessButton Continue Retry Quit", screen);
         Assert.EndsWith("Playing: ", screen);
         Assert.Equal(0, Time.timeScale);
