@@ -24,7 +24,7 @@ public class QuestionRegion : MonoBehaviour
         }
         return texts;
     }
-    private void addWord(Question myQuestion)
+    private void addWords(Question myQuestion)
     {
         completed = false;
         GameObject theLine = new GameObject();
@@ -32,7 +32,7 @@ public class QuestionRegion : MonoBehaviour
         theLine.transform.position = this.transform.position;
         float xpos = 0;
         float ypos = 0;
-        List<WordBlock> poolArray = new List<WordBlock>();
+        List<WordBlock> lineWords = new List<WordBlock>();
         int counter = 0;
         int numberOfLetters = 0;
         int numberOfWords = 0;
@@ -46,7 +46,7 @@ public class QuestionRegion : MonoBehaviour
 
             // Each word adds its length plus one space before it, the row's first word excepted.
             // Lengths 4, 4, 4 give 4, then 9, then 14, which moves the third word down.
-            numberOfLetters += (item.Length) + (numberOfWords > 1 ? 1 : 0);
+            numberOfLetters += item.Length + (numberOfWords > 1 ? 1 : 0);
             
             // The word that crosses 14 starts a new row, and its own length restarts the count.
             if(numberOfLetters >= 14)
@@ -61,32 +61,31 @@ public class QuestionRegion : MonoBehaviour
                 // The next word is placed after this word, which now begins the new row.
                 xpos = wordRobj.size + wordRobj.LetterSize;
                 lineParents.Add(theLine);
-                counter += poolArray.Count - 1;
+                counter += lineWords.Count - 1;
                 // The name holds the row's letter count plus its gaps (e.g. 4+4 letters, 2 words
                 // gives 9). It is read back with float.Parse below, so it must stay numeric.
                 theLine.name = counter.ToString();
-                theLine = null;
                 theLine = new GameObject();
                 theLine.transform.SetParent(this.transform);
                 theLine.transform.position = this.transform.position;
                 wordRobj.transform.SetParent(theLine.transform);
-                lines.Add(poolArray);
-                poolArray = new List<WordBlock>();
+                lines.Add(lineWords);
+                lineWords = new List<WordBlock>();
                 counter = 0;
                 counter += wordRobj.Letters.Count;
-                poolArray.Add(wordRobj);
+                lineWords.Add(wordRobj);
             }
             else
             {
                 counter += wordRobj.Letters.Count;
-                poolArray.Add(wordRobj);
+                lineWords.Add(wordRobj);
                 xpos += wordRobj.size + wordRobj.LetterSize;
             }
 
         }
         // The last row is only closed here, after the loop.
-        lines.Add(poolArray);
-        counter += poolArray.Count - 1;
+        lines.Add(lineWords);
+        counter += lineWords.Count - 1;
         theLine.name = counter.ToString();
         lineParents.Add(theLine);
 
@@ -95,17 +94,17 @@ public class QuestionRegion : MonoBehaviour
         {
             // More rows shift the block further back on z. For example, 3 rows give 0.5 - 0.25 =
             // 0.25.
-            float dist2 = 0.5f - (lineParents.Count / 12f);
-            float lineNumber = float.Parse(l.name);
+            float zShift = 0.5f - (lineParents.Count / 12f);
+            float lineLength = float.Parse(l.name);
             // Shorter rows shift right for centring. For example, 12 gives 0 and 6 gives 0.5.
-            float coordz = 1 - (lineNumber / 12);
-            l.transform.localPosition += new Vector3(coordz, 0, dist2);
+            float xShift = 1 - (lineLength / 12);
+            l.transform.localPosition += new Vector3(xShift, 0, zShift);
         }
         completed = true;
 
     }
     public void setQuestion(Question myQuestion)
     {
-        addWord(myQuestion);
+        addWords(myQuestion);
     }
 }
