@@ -13,7 +13,8 @@ public class GameManager : MonoBehaviour
 {
     [Header("Scene Objects")]
     public Light studio1, studio2;
-    public GameObject endGameCanvas, screenText, GameCanvas, MenuCanvas, Wheel, KeyboardPanel, WheelPanel, WheelSpinButtonGameObject, GuessButtonGameObject, vowelObject, silenceObject, GuessBackButtons;       public WheelSelect WheelPointer;
+    public GameObject endGameCanvas, screenText, GameCanvas, MenuCanvas, Wheel, KeyboardPanel, WheelPanel, WheelSpinButtonGameObject, GuessButtonGameObject, vowelObject, silenceObject, GuessBackButtons;
+    public WheelSelect WheelPointer;
     public QuestionRegion QuestionRegion;
     public AdmobAds Admob;
     public Text CatText, WheelPanelText, PointsText, NotificationText;
@@ -72,7 +73,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Holds the notification text from before guess mode so GuessBackButton can restore it.
     /// </summary>
-    private string tempstring;
+    private string savedNotification;
     private Animator myAnimator;
     private bool starting;
 
@@ -98,7 +99,7 @@ public class GameManager : MonoBehaviour
         ScrOpenIndices.AddRange(OpenIndices);
         // Restores the consonant area's visibility as it was before GuessButton forced it on.
         silenceObject.SetActive(silenceStatus);
-        NotificationText.text = tempstring;
+        NotificationText.text = savedNotification;
 
         status = Enums.gameStage.selectLetter;
         GuessButtonGameObject.GetComponentInChildren<Text>().text = "Tahmin\nEt";
@@ -149,7 +150,7 @@ public class GameManager : MonoBehaviour
 
             // The current notification is saved before it is overwritten so leaving guess mode can
             // put it back.
-            tempstring = NotificationText.text;
+            savedNotification = NotificationText.text;
             NotificationText.text = "Şimdi tahminde bulunabilirsiniz. Hata: -1000 puan";
             status = Enums.gameStage.guess;
             GuessButtonGameObject.GetComponentInChildren<Text>().text = "Onayla";
@@ -165,10 +166,10 @@ public class GameManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// value is true only for a submitted guess; letter picks pass false so a partly opened board
-    /// costs no points.
+    /// Letter picks pass false for submitted, so a partly opened board costs no points; a submitted
+    /// wrong guess costs 1000.
     /// </summary>
-    public void guessCheck(bool value)
+    public void guessCheck(bool submitted)
     {
         // A win needs every slot to match exactly, including the characters the question region
         // gives for spaces.
@@ -189,7 +190,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            if (value)
+            if (submitted)
             {
                 TotalPoints -= 1000;
                 GuessBackButton();
@@ -397,7 +398,7 @@ public class GameManager : MonoBehaviour
     {
         // The key's GameObject name is the letter, so button names must start with the letter they
         // stand for.
-        var letter = buttongo.name.ToCharArray()[0];
+        var letter = buttongo.name[0];
         if (status == Enums.gameStage.selectLetter)
         {
             if (curQuestion != null)
@@ -420,7 +421,6 @@ public class GameManager : MonoBehaviour
                             // be in that same case to match.
                             if (curQuestion.QuestionText.Contains(letter.ToString()))
                             {
-                                var count2 = 0;
                                 List<int> indices = new List<int>();
                                 int index = 0;
                                 // index runs over all word letters with no gap for spaces, so
@@ -431,7 +431,6 @@ public class GameManager : MonoBehaviour
                                     {
                                         if (char.ToUpper(c) == char.ToUpper(letter))
                                         {
-                                            count2++;
                                             indices.Add(index);
                                             ScreenLetters[index] = c;
                                         }
@@ -444,10 +443,10 @@ public class GameManager : MonoBehaviour
                                 OpenIndices.Sort();
                                 ScrOpenIndices.AddRange(OpenIndices);
 
-                                var alfa = 0;
+                                var order = 0;
                                 foreach (int i in indices)
-                                    QuestionRegion.allLetters[i].Open(++alfa);
-                                print(letter + " -> " + count2);
+                                    QuestionRegion.allLetters[i].Open(++order);
+                                print(letter + " -> " + indices.Count);
                                 foreach (int i in indices)
                                 {
                                     print("in " + i);
@@ -482,7 +481,6 @@ public class GameManager : MonoBehaviour
                         buttongo.GetComponent<Button>().interactable = false;
                         if (curQuestion.QuestionText.Contains(letter.ToString()))
                         {
-                            var count2 = 0;
                             List<int> indices = new List<int>();
                             int index = 0;
                             foreach (string word in curQuestion.words)
@@ -491,7 +489,6 @@ public class GameManager : MonoBehaviour
                                 {
                                     if (char.ToUpper(c) == char.ToUpper(letter))
                                     {
-                                        count2++;
                                         indices.Add(index);
                                         ScreenLetters[index] = c;
                                     }
@@ -503,10 +500,10 @@ public class GameManager : MonoBehaviour
                             OpenIndices.AddRange(indices);
                             OpenIndices.Sort();
                             ScrOpenIndices.AddRange(OpenIndices);
-                            var alfa = 0;
+                            var order = 0;
                             foreach (int i in indices)
-                                QuestionRegion.allLetters[i].Open(++alfa);
-                            print(letter + " -> " + count2);
+                                QuestionRegion.allLetters[i].Open(++order);
+                            print(letter + " -> " + indices.Count);
                             foreach (int i in indices)
                             {
                                 print("in " + i);
