@@ -49,7 +49,7 @@ public class GpgsManager : MonoBehaviour
             Social.localUser.Authenticate((bool success) =>
             {
             updateStatus();
-                if (success == true)
+                if (success)
                 {
                     // After sign-in the stored "chest" total is sent so the leaderboard matches
                     // this device.

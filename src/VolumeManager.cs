@@ -15,7 +15,7 @@ public class VolumeManager : MonoBehaviour
 
     private void OnEnable()
     {
-        updateToogle();
+        updateToggle();
     }
 
     public void valueChangeTrigger()
@@ -46,9 +46,9 @@ public class VolumeManager : MonoBehaviour
         }
     }
 
-    private void updateToogle()
+    private void updateToggle()
     {
         // Changing isOn fires onValueChanged, which runs valueChangeTrigger.
-        tg.isOn = (PlayerPrefs.GetInt("muted") == 0) ? true : false;
+        tg.isOn = PlayerPrefs.GetInt("muted") == 0;
     }
 }

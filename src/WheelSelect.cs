@@ -18,7 +18,7 @@ public class WheelSelect : MonoBehaviour
         if(gm.status == Enums.gameStage.spin)
         {
             SelectedObject = other.gameObject;
-            if (SelectedObject.name.ToLower().Contains("Points".ToLower()))
+            if (SelectedObject.name.ToLower().Contains("points"))
             {
 
                 // Points sectors are named like "Points_500", which gives 500.
@@ -26,13 +26,13 @@ public class WheelSelect : MonoBehaviour
                 SelectedText = SelectedObject.name.Split('_')[1];
 
             }
-            else if (SelectedObject.name.ToLower().Contains("Fail".ToLower()))
+            else if (SelectedObject.name.ToLower().Contains("fail"))
             {
                 // -1 marks bankruptcy and 0 marks a pass.
                 SelectedValue = -1;
                 SelectedText = "İFLAS";
             }
-            else if (SelectedObject.name.ToLower().Contains("Pass".ToLower()))
+            else if (SelectedObject.name.ToLower().Contains("pass"))
             {
 
                 SelectedValue = 0;
